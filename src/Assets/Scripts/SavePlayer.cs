@@ -16,6 +16,7 @@ public class SavePlayer : MonoBehaviour
 		if (canBuy)
 		{
 			myMoney -= price;
+			SaveMoney(myMoney);
 			SaveItemInventory(itemID);
 			SaveSelectItem(itemID);
 		}

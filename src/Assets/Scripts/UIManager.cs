@@ -46,7 +46,7 @@ public class UIManager : MonoBehaviour {
 			yield return null;
 		}
 
-		Application.LoadLevel ("gameover");
+		Application.LoadLevel (gameover);
 	}
 	
 	public void Update () {

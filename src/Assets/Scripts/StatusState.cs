@@ -1,0 +1,9 @@
+public enum StatusState
+{
+	Normal,
+	TakeDamage,
+	Brake,
+	Stunt,
+	Block,
+	Dead
+}

@@ -1,0 +1,9 @@
+public enum TypeEquiptment
+{
+	Helm,
+	TopArmor,
+	LowArmor,
+	OneHandWeapon,
+	TwoHandWeapon,
+	Shield
+}
