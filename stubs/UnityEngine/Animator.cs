@@ -23,7 +23,7 @@ namespace UnityEngine
 
 	public struct AnimatorStateInfo
 	{
-		internal string name;
+		public string name; // for the host's screen
 		public float length;
 		public bool IsName(string stateName) { return name == stateName; }
 	}

@@ -64,9 +64,8 @@ namespace UnityEngine
 		// The scene's objects are destroyed, its builder runs, then Awake.
 		public static void LoadScene(string name)
 		{
-			foreach (GameObject go in objects)
+			foreach (GameObject go in objects.ToArray())
 				MarkDestroyed(go);
-			objects.Clear();
 			coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();
@@ -277,7 +276,7 @@ namespace UnityEngine
 		{
 			for (Type t = type; t != typeof(Component) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.Attributes & FieldAttributes.NotSerialized) == 0)
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false))
 						f.SetValue(to, CopyValue(f.GetValue(from), map));
 		}
 
