@@ -49,20 +49,21 @@ public static class Program
 		return shown;
 	}
 
-	static void Click(string name)
+	public static bool Click(string name)
 	{
 		foreach (GameObject go in Shown())
 			if (go.name == name && go.GetComponent<Button>() != null)
 			{
 				go.GetComponent<Button>().onClick();
 				Engine.Frame();
-				return;
+				return true;
 			}
 		Console.WriteLine("no button '" + name + "' can be pressed here");
+		return false;
 	}
 
 	// Holds the left button down at the first point, moves to the second over four frames, lets go.
-	static void Swipe(float x1, float y1, float x2, float y2)
+	public static void Swipe(float x1, float y1, float x2, float y2)
 	{
 		Engine.mouseHeld = true;
 		for (int i = 0; i <= 4; i++)
