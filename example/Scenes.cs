@@ -331,7 +331,7 @@ public static class Scenes
 		AddState(states, "EvedeLeft", 0.8f, "Idle");
 		AddState(states, "EvedeRight", 0.8f, "Idle");
 		AddState(states, "Block", 0.2f, "BlockLoop");
-		AddState(states, "BlockLoop", 1.5f, "Idle");
+		AddState(states, "BlockLoop", 2.5f, "Idle");
 		AddState(states, "BlockDamage", 0.4f, "Idle");
 		AddState(states, "Dead", 1, "Dead").loop = true;
 		return states;
