@@ -66,8 +66,9 @@ public static class Scenes
 		Equipment equipment = go.AddComponent<Equipment>();
 		List<Equipment.EquipmentObject>[] lists = { equipment.equipmentHeadList, equipment.equipmentUpperBodyList, equipment.equipmentLowerBodyList,
 			equipment.equipmentOneHandList, equipment.equipmentTwoHandList, equipment.equipmentSheildList };
+		EquipmentData catalogue = Catalogue();
 		for (int type = 0; type < lists.Length; type++)
-			foreach (EquipmentData.EquipmentList item in Catalogue().GetEquipmentListWithType((TypeEquiptment)type))
+			foreach (EquipmentData.EquipmentList item in catalogue.GetEquipmentListWithType((TypeEquiptment)type))
 			{
 				Equipment.EquipmentObject part = new Equipment.EquipmentObject();
 				part.itemID = item.itemID;
@@ -148,6 +149,7 @@ public static class Scenes
 		Action[] tabActions = { shop.ButtonItemListHead, shop.ButtonItemListUpperBody, shop.ButtonItemListLowerBody,
 			shop.ButtonItemList1Hand, shop.ButtonItemList2Hand, shop.ButtonItemListShield };
 		GameObject[] lists = new GameObject[tabs.Length];
+		EquipmentData catalogue = Catalogue();
 		for (int type = 0; type < tabs.Length; type++)
 		{
 			MakeButton(tabs[type], tabActions[type], ui);
@@ -155,7 +157,7 @@ public static class Scenes
 			UIGrid grid = lists[type].AddComponent<UIGrid>();
 			grid.rootCanvas = (RectTransform)ui;
 			grid.space = 60;
-			foreach (EquipmentData.EquipmentList item in Catalogue().GetEquipmentListWithType((TypeEquiptment)type))
+			foreach (EquipmentData.EquipmentList item in catalogue.GetEquipmentListWithType((TypeEquiptment)type))
 			{
 				ItemObject itemObject = MakeButton(item.itemID, null, lists[type].transform).AddComponent<ItemObject>();
 				itemObject.itemID = item.itemID;
