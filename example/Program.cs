@@ -25,10 +25,10 @@ public static class Program
 			Console.WriteLine("> " + line.Trim());
 			if (words[0] == "click" && words.Length > 1)
 				Click(line.Trim().Substring(6).Trim());
-			else if (words[0] == "swipe" && words.Length == 5)
-				Swipe(Number(words[1]), Number(words[2]), Number(words[3]), Number(words[4]));
-			else if (words[0] == "wait" && words.Length == 2)
-				Engine.Run(Number(words[1]));
+			else if (words[0] == "swipe" && words.Length == 5 && Numbers(words, out float[] n))
+				Swipe(n[1], n[2], n[3], n[4]);
+			else if (words[0] == "wait" && words.Length == 2 && Numbers(words, out n))
+				Engine.Run(n[1]);
 			else
 				Console.WriteLine("commands: click NAME | swipe X1 Y1 X2 Y2 | wait SECONDS | quit");
 			PrintScreen();
@@ -36,9 +36,14 @@ public static class Program
 		PlayerPrefs.Save();
 	}
 
-	static float Number(string word)
+	// The command's words after the first as numbers; false if one is not a number.
+	static bool Numbers(string[] words, out float[] numbers)
 	{
-		return float.Parse(word, CultureInfo.InvariantCulture);
+		numbers = new float[words.Length];
+		for (int i = 1; i < words.Length; i++)
+			if (!float.TryParse(words[i], NumberStyles.Float, CultureInfo.InvariantCulture, out numbers[i]))
+				return false;
+		return true;
 	}
 
 	static List<GameObject> Shown()
@@ -75,6 +80,18 @@ public static class Program
 		Engine.Frame();
 	}
 
+	// The names of a character's shown item objects, in the order of its equipment lists.
+	static List<string> Worn(Equipment equipment)
+	{
+		List<string> worn = new List<string>();
+		foreach (List<Equipment.EquipmentObject> list in new List<Equipment.EquipmentObject>[] { equipment.equipmentHeadList, equipment.equipmentUpperBodyList,
+			equipment.equipmentLowerBodyList, equipment.equipmentOneHandList, equipment.equipmentTwoHandList, equipment.equipmentSheildList })
+			foreach (Equipment.EquipmentObject part in list)
+				if (part.itemObject.activeSelf)
+					worn.Add(part.itemObject.name);
+		return worn;
+	}
+
 	static void PrintScreen()
 	{
 		Console.WriteLine("== " + Engine.sceneName + " ==");
@@ -87,6 +104,8 @@ public static class Program
 				Console.WriteLine("  " + go.name + " is in state " + go.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).name);
 			if (go.GetComponent<Button>() != null)
 				buttons.Add(go.name);
+			if (go.GetComponent<Equipment>() != null)
+				Console.WriteLine("  " + go.name + " wears: " + string.Join(", ", Worn(go.GetComponent<Equipment>())));
 		}
 		Console.WriteLine("  buttons: " + string.Join(", ", buttons));
 	}

@@ -42,12 +42,13 @@ public static class Scenes
 		return go;
 	}
 
-	// The canvas and its black screen, at the given alpha.
+	// The canvas, at the centre of the 800 x 600 screen as Unity places it, and its black screen, at the given alpha.
 	static Transform MakeCanvas(float alpha, out Image black)
 	{
 		GameObject canvas = Make("Canvas", null);
 		canvas.AddComponent<Canvas>();
 		canvas.GetComponent<RectTransform>().sizeDelta = new Vector2(800, 600);
+		canvas.GetComponent<RectTransform>().anchoredPosition = new Vector2(400, 300);
 		black = Make("BlackScreen", canvas.transform).AddComponent<Image>();
 		black.color = new Color(0, 0, 0, alpha);
 		return canvas.transform;

@@ -156,11 +156,8 @@ public class JobTests : GameTest
 		Assert.Equal(new Vector3(1, 1, 1), damage.transform.localScale);
 		Engine.Run(1.5f);
 		Assert.True(perfect == null);
-		RectTransform canvas = Find("Canvas").GetComponent<RectTransform>();
-		canvas.anchoredPosition3D = new Vector3(0, 300, 0);
-		Engine.Frame();
 		Assert.Equal(300, Find("UICamera").GetComponent<Camera>().orthographicSize);
-		Assert.Equal(new Vector3(0, 300, -300), Find("UICamera").transform.position);
+		Assert.Equal(new Vector3(400, 300, -300), Find("UICamera").transform.position);
 		Load("Shop");
 		Assert.Equal(-60, Find("H0002").GetComponent<RectTransform>().anchoredPosition.y);
 	}
