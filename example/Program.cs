@@ -84,8 +84,7 @@ public static class Program
 	static List<string> Worn(Equipment equipment)
 	{
 		List<string> worn = new List<string>();
-		foreach (List<Equipment.EquipmentObject> list in new List<Equipment.EquipmentObject>[] { equipment.equipmentHeadList, equipment.equipmentUpperBodyList,
-			equipment.equipmentLowerBodyList, equipment.equipmentOneHandList, equipment.equipmentTwoHandList, equipment.equipmentSheildList })
+		foreach (List<Equipment.EquipmentObject> list in Scenes.ItemLists(equipment))
 			foreach (Equipment.EquipmentObject part in list)
 				if (part.itemObject.activeSelf)
 					worn.Add(part.itemObject.name);

@@ -59,14 +59,20 @@ public static class Scenes
 		return (EquipmentData)Resources.Load("EquipmentDataSetting");
 	}
 
+	// A character's item objects, a list for each TypeEquiptment in its order.
+	public static List<Equipment.EquipmentObject>[] ItemLists(Equipment equipment)
+	{
+		return new List<Equipment.EquipmentObject>[] { equipment.equipmentHeadList, equipment.equipmentUpperBodyList, equipment.equipmentLowerBodyList,
+			equipment.equipmentOneHandList, equipment.equipmentTwoHandList, equipment.equipmentSheildList };
+	}
+
 	// A character with an object for each catalogue item, worn ones shown.
 	static Equipment MakeCharacter(string name)
 	{
 		GameObject go = new GameObject(name);
 		go.AddComponent<Status>();
 		Equipment equipment = go.AddComponent<Equipment>();
-		List<Equipment.EquipmentObject>[] lists = { equipment.equipmentHeadList, equipment.equipmentUpperBodyList, equipment.equipmentLowerBodyList,
-			equipment.equipmentOneHandList, equipment.equipmentTwoHandList, equipment.equipmentSheildList };
+		List<Equipment.EquipmentObject>[] lists = ItemLists(equipment);
 		EquipmentData catalogue = Catalogue();
 		for (int type = 0; type < lists.Length; type++)
 			foreach (EquipmentData.EquipmentList item in catalogue.GetEquipmentListWithType((TypeEquiptment)type))
