@@ -28,6 +28,9 @@ public class JobTests : GameTest
 		Assert.Equal("Attack : 16", TextOf("Attack"));
 		Assert.Equal("Defense : 5", TextOf("Defense"));
 		Assert.Equal("Block : 50", TextOf("Block"));
+		PlayerPrefs.SetString("ItemID_Head", "H9999");
+		Load("MainMenu");
+		Assert.Equal("HP : 80", TextOf("HP"));
 	}
 
 	[Fact]
@@ -80,6 +83,22 @@ public class JobTests : GameTest
 		Engine.Run(0.3f);
 		Assert.Equal(22, Enemy.stat.currentHp);
 		Assert.Equal("22/30", TextOf("EnemyHP"));
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		SoundManager.instance.PlayingSound("Sword Hit Block", 1, Player.transform, true);
+		Assert.Contains("[sound] Sword Hit Block", log.ToString());
+		Enemy.StopAllCoroutines();
+		Player.enemyControl = null;
+		Enemy.playerControl = null;
+		Player.findEnemyName = Enemy.findPlayerName = "NotSpawnedYet";
+		Player.StartCoroutine(Player.FindEnemy());
+		Enemy.StartCoroutine(Enemy.FindPlayer());
+		Engine.Frame();
+		Player.findEnemyName = "@Enemy";
+		Enemy.findPlayerName = "@Player";
+		RunUntil(() => State(Enemy.animator) == "Idle");
+		RunUntilEnemyAttacks();
+		Assert.Same(Enemy, Player.enemyControl);
 	}
 
 	[Fact]
@@ -147,6 +166,8 @@ public class JobTests : GameTest
 	[Fact]
 	public void UIHelpersReachTheirTargets()
 	{
+		GameObject noCanvas = new GameObject("NoCanvas", typeof(RectTransform));
+		Assert.True(System.Threading.Tasks.Task.Run(() => noCanvas.AddComponent<CanvasObject>()).Wait(2000));
 		LoadFight(0);
 		GameObject perfect = EffectManager.instance.PlayingEffect("TextPerfectDodge", Vector3.zero, Quaternion.identity, null);
 		GameObject damage = EffectManager.instance.PlayingEffect("TextDamageEnemy", Vector3.zero, Quaternion.identity, null);

@@ -17,6 +17,8 @@ public class CanvasObject : MonoBehaviour {
                     break;
                 }
             }
+            if(cv == null)
+                return;
         }
         transform.parent = cv.transform;
         GetComponent<RectTransform>().anchoredPosition3D = Vector3.zero;

@@ -81,7 +81,8 @@ public class Controller : MonoBehaviour {
     {
         while (enemyControl == null)
         {
-            enemyControl = GameObject.Find(findEnemyName).GetComponent<EnemyController>();
+            if (GameObject.Find(findEnemyName) != null)
+                enemyControl = GameObject.Find(findEnemyName).GetComponent<EnemyController>();
             yield return null;
         }
     }

@@ -60,7 +60,8 @@ public class EnemyController : MonoBehaviour {
     {
         while(playerControl == null)
         {
-            playerControl = GameObject.Find(findPlayerName).GetComponent<Controller>();
+            if (GameObject.Find(findPlayerName) != null)
+                playerControl = GameObject.Find(findPlayerName).GetComponent<Controller>();
             yield return null;
         }
 

@@ -283,6 +283,8 @@ public class EquipmentData : ScriptableObject
 				break;
 			}
 		}
+		if (index == -1)
+			return new EquipmentList();
 
 		EquipmentList _data = new EquipmentList();
 		_data.itemID = Instance.ItemID[index];

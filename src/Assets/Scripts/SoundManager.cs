@@ -56,7 +56,7 @@ public class SoundManager : MonoBehaviour {
 				AudioSource audioSource = obj.GetComponent<AudioSource>();
 				audioSource.clip = sound_List[FindSound(_soundName)].audioClip;
 				audioSource.volume = volum;
-				
+				audioSource.Play();
 
 			}else {
 				AudioSource.PlayClipAtPoint(sound_List[FindSound(_soundName)].audioClip, _transform.position , volum);
