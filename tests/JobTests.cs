@@ -167,7 +167,9 @@ public class JobTests : GameTest
 	public void UIHelpersReachTheirTargets()
 	{
 		GameObject noCanvas = new GameObject("NoCanvas", typeof(RectTransform));
-		Assert.True(System.Threading.Tasks.Task.Run(() => noCanvas.AddComponent<CanvasObject>()).Wait(2000));
+		System.Threading.Thread awake = new System.Threading.Thread(() => noCanvas.AddComponent<CanvasObject>()) { IsBackground = true };
+		awake.Start();
+		Assert.True(awake.Join(2000));
 		LoadFight(0);
 		GameObject perfect = EffectManager.instance.PlayingEffect("TextPerfectDodge", Vector3.zero, Quaternion.identity, null);
 		GameObject damage = EffectManager.instance.PlayingEffect("TextDamageEnemy", Vector3.zero, Quaternion.identity, null);
