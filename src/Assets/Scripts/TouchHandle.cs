@@ -16,19 +16,19 @@ public class TouchHandle : MonoBehaviour {
 		Down_Right
 	}
 
-	public static float GetAngle(Vector3 form, Vector3 to){
+	public static float GetAngle(Vector3 from, Vector3 to){
 		Vector3 v2 = Vector3.zero;
 		v2.x = to.x;
-		v2.y = form.y;
+		v2.y = from.y;
 		float gy = to.y - v2.y;
-		float gx = v2.x - form.x;
+		float gx = v2.x - from.x;
 		float tangen = gy / gx;
 		return RadToDegree (Mathf.Atan(tangen));
 
 	}
 	
-	public static float RadToDegree(float radius){
-		return radius * (float)180 / (float)3.1415927;
+	public static float RadToDegree(float radian){
+		return radian * 180f / Mathf.PI;
 	}
 
 	public static DirectionTouch GetTouchDirection(Vector3 oldPositionTouch, Vector3 currentPositionTouch, float distanceActive, FunctionHandle callBackFunction){
