@@ -29,7 +29,7 @@ public class EffectManager : MonoBehaviour
         int id = FindEfx(_efxName);
         if(id != -1)
         {
-            GameObject _temp = (GameObject)Instantiate(effect_List[id].efxPref, effect_List[id].pointEfx.position, effect_List[id].pointEfx.rotation);            
+            Instantiate(effect_List[id].efxPref, effect_List[id].pointEfx.position, effect_List[id].pointEfx.rotation);
         }
         else
         {
@@ -41,7 +41,7 @@ public class EffectManager : MonoBehaviour
         int id = FindEfx(_efxName);
         if (id != -1)
         {
-            GameObject _temp = (GameObject)Instantiate(effect_List[id].efxPref, _transform.position, _transform.rotation);
+            Instantiate(effect_List[id].efxPref, _transform.position, _transform.rotation);
         }
         else
         {

@@ -84,13 +84,13 @@ public class Equipment : MonoBehaviour
         EquipmentData.EquipmentList _lower = EquipmentData.GetItemWithID(itemID_Lower_Body);
         EquipmentData.EquipmentList _sheild = EquipmentData.GetItemWithID(itemID_Sheild);
         EquipmentData.EquipmentList _oneHand = EquipmentData.GetItemWithID(itemID_One_Hand);
-        EquipmentData.EquipmentList _towHand = EquipmentData.GetItemWithID(itemID_Two_Hand);
+        EquipmentData.EquipmentList _twoHand = EquipmentData.GetItemWithID(itemID_Two_Hand);
         Debug.Log("Weapon Attack : " + _oneHand.attack + "|| Name : " + _oneHand.itemName);
 
-        status.hp  = _head.hp  +  _upper.hp  +  _lower.hp  +  _sheild.hp  +  _oneHand.hp  +  _towHand.hp;
-        status.attack = _head.attack + _upper.attack + _lower.attack + _sheild.attack + _oneHand.attack + _towHand.attack;
-        status.defense = _head.defense + _upper.defense + _lower.defense + _sheild.defense + _oneHand.defense + _towHand.defense;
+        status.hp  = _head.hp  +  _upper.hp  +  _lower.hp  +  _sheild.hp  +  _oneHand.hp  +  _twoHand.hp;
+        status.attack = _head.attack + _upper.attack + _lower.attack + _sheild.attack + _oneHand.attack + _twoHand.attack;
+        status.defense = _head.defense + _upper.defense + _lower.defense + _sheild.defense + _oneHand.defense + _twoHand.defense;
         status.currentHp = status.hp;
-        status.block = _head.block + _upper.block + _lower.block + _sheild.block + _oneHand.block + _towHand.block ;
+        status.block = _head.block + _upper.block + _lower.block + _sheild.block + _oneHand.block + _twoHand.block ;
     }
 }
