@@ -3,8 +3,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// One short test a job, through the game's scripts as the start's scenes join them.
-public class JobTests : GameTest
+// Each part of the game at work, through its scripts as the start's scenes join them.
+public class GameFlowTests : GameTest
 {
 	[Fact]
 	public void FirstStartFillsTheInventoryOnce()
